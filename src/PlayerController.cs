@@ -47,7 +47,6 @@ public class PlayerController : MonoBehaviour
         jumpCount = 0;
         // Rigidbody2Dを取得
         rigid = gameObject.GetComponent<Rigidbody2D>();
-        // PlayerBuff is fetched but the jump limit here stays fixed at two.
         buff = GetComponent<PlayerBuff>();
     }
 
@@ -93,7 +92,7 @@ public class PlayerController : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // ジャンプ回数が制限未満なら
-            if (jumpCount < kJumpCountLimit)
+            if (jumpCount < buff.PlayerItemJump())
             {
                 // ジャンプする
                 rigid.AddForce(jumpPower);

@@ -65,6 +65,18 @@ public class GameTests
     }
 
     [Fact]
+    public void JumpCountupGivesThreeJumps()
+    {
+        Example.Load("GameScene_1");
+        Example.Frame("jumpCountup");
+        for (var i = 0; i < 4; i++)
+        {
+            Example.Frame("click");
+        }
+        Assert.Equal(1.44, Velocity().y, 5);
+    }
+
+    [Fact]
     public void EnemyQuitsGimmickEndsAndGoalClears()
     {
         Example.Load("GameScene_1");
