@@ -58,11 +58,11 @@ public static class Example
         Send("Start");
     }
 
-    private static void Send(string methodName, object value = null)
+    private static void Send(string methodName)
     {
         foreach (var o in SceneManager.objects.ToArray())
         {
-            o.SendMessage(methodName, value);
+            o.SendMessage(methodName);
         }
     }
 
