@@ -51,17 +51,10 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Forces are applied in Update, so their total per second depends on frame rate.
+    /// The steady forces and the speed cap run once a physics step, so their total per second does
+    /// not depend on frame rate.
     /// </summary>
     void FixedUpdate()
-    {
-
-    }
-
-    // FixedUpdate()よりタイミングが遅い、FPS依存とかそういう処理はこっち
-    // (AddForceは物理演算だからこっちに記述)
-    // (MaxplayerSpeedもプレイヤーの移動処理だから記述)
-    void Update()
     {
 
         // プレイヤーに速度を加える(スタート位置から進んでいく処理)
@@ -87,6 +80,18 @@ public class PlayerController : MonoBehaviour
             Debug.Log("stop");
         }
 
+        // 右クリックを押している間
+        if (Input.GetMouseButton(1))
+        {
+            // プレイヤーを加速させる
+            rigid.AddForce(addSpeed);
+        }
+
+    }
+
+    // クリックのように1フレームだけの入力はこっち
+    void Update()
+    {
 
         // ボタンが押したとき(クリック、タッチ)
         if (Input.GetMouseButtonDown(0))
@@ -100,13 +105,6 @@ public class PlayerController : MonoBehaviour
                 jumpCount++;
 
             }
-        }
-
-        // 右クリックを押している間
-        if (Input.GetMouseButton(1))
-        {
-            // プレイヤーを加速させる
-            rigid.AddForce(addSpeed);
         }
 
     }

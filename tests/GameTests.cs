@@ -42,6 +42,12 @@ public class GameTests
         Example.Frame("");
         Assert.Equal(-120, Velocity().x, 3);
         Assert.Equal(5, Velocity().y, 5);
+
+        // At twice the physics rate two frames share one step, and the push stays the same.
+        Example.Load("GameScene_1");
+        GameObject.Find("Player").SendMessage("Update");
+        Example.Frame("");
+        Assert.Equal(0.004, Velocity().x, 5);
     }
 
     [Fact]
