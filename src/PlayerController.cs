@@ -62,7 +62,7 @@ public class PlayerController : MonoBehaviour
 
 
         //プレイヤー自体の速度
-        playerSpeed = (float)Mathf.Sqrt(Mathf.Pow(rigid.velocity.x, 2));
+        playerSpeed = Mathf.Sqrt(Mathf.Pow(rigid.velocity.x, 2));
         // playerSpeedが設定値の120より大きいとき
         if (playerSpeed > kPlayerMaxSpeed)
         {
