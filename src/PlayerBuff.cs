@@ -9,7 +9,7 @@ public class PlayerBuff : MonoBehaviour
     // jumpCountup残り時間
     private int itemJumpTurn;
 
-    // 残りのジャンプ回数
+    // jumpCountup中のジャンプの最大回数
     private const int itemJumpCountLimit = 3;
 
     // Start is called before the first frame update
@@ -46,7 +46,7 @@ public class PlayerBuff : MonoBehaviour
         {
             // itemJumpTurnが0より多いなら値を3にして
             // itemJumpTurnを1減らして置く
-            count = 3;
+            count = itemJumpCountLimit;
             // Decrements even when the caller only asks, so querying it counts as using a turn.
             itemJumpTurn--;
         }
